@@ -14,6 +14,7 @@ public class Banzai : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		childObjs = new List<GameObject>();
+		if(goalScale.magnitude == 0){ goalScale = transform.localScale; transform.localScale = new Vector3(0, 0, 0); }
 	}
 	
 	// Update is called once per frame

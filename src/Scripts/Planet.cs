@@ -6,6 +6,10 @@ public class Planet : MonoBehaviour {
 	
 	private GameObject trunk;
 	
+	void Start () {
+		GameObject.Find("PlanetTracker").GetComponent<AllPlanets>().planetList.Add(gameObject);
+	}
+	
 	internal void HitByBranch ()
 	{
 		if(trunk == null){
