@@ -111,7 +111,6 @@ public class Banzai : MonoBehaviour {
 		float rand2 = Random.Range(0.0f,1.0f);
 		float n = Mathf.Sqrt(-2 * Mathf.Log(rand1)) * Mathf.Sin(2*Mathf.PI*rand2);
 		
-		double result = mean + stdDev * n;
-		return (float)result;
+		return mean + stdDev * n;
 	}
 }
