@@ -58,7 +58,7 @@ public class Banzai : MonoBehaviour {
 				if(spotOpen){
 					float angle = 0;
 					if(branchingFactor > 1){
-						angle = ((float)i / (float)(branchingFactor-1)) * range * 2 - range;
+						angle = ((float)i / (branchingFactor-1)) * range * 2 - range;
 					}
 					createBranch(randGauss(angle, 10), .93f, .97f);
 				}
